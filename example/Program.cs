@@ -59,7 +59,7 @@ public static class Program
             new Favorite { ClientId = "web", Name = "Docs", ObjectType = "Page", UserId = Alice, FavoriteListId = work.Id },
             new Favorite { ClientId = "web", Name = "Repository", ObjectType = "Link", UserId = Alice, FavoriteListId = work.Id },
             new Favorite { ClientId = "mobile", Name = "Recipes", ObjectType = "Page", UserId = Alice, FavoriteListId = home.Id },
-            new Favorite { ClientId = "mobile", Name = "News", ObjectType = "Feed", UserId = Bob, Description = "No list" });
+            new Favorite { ClientId = "mobile", Name = "News", ObjectType = "Feed", UserId = Bob, Description = "Headlines" });
         await dbContext.SaveChangesAsync();
         return provider;
     }

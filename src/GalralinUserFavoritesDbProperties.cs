@@ -2,5 +2,5 @@ namespace Ixtetor.Galralin.UserFavorites;
 public static class GalralinUserFavoritesDbProperties
 {
     public static string DbTablePrefix { get; set; } = "Galralin";
-    public static string? DbSchema { get; set; } = null;
+    public static string? DbSchema { get; set; }
 }
